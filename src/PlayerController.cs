@@ -26,9 +26,7 @@ public class PlayerController : MonoBehaviour
 
         horizontalInput = Input.GetAxisRaw("Horizontal");
 
-        // Time.deltaTime inside FixedUpdate is the fixed step, so with speed 20 and a 0.02 step
-        // the velocity is only 0.4.
-        float moveBy = horizontalInput * speed * Time.deltaTime;
+        float moveBy = horizontalInput * speed;
 
         rb.velocity = new Vector2(moveBy, rb.velocity.y);
     }
