@@ -192,6 +192,8 @@ public class Collider2D : Component
         var p = transform.position;
         return new(Math.Abs(point.x - p.x) - (size.x + around.x) / 2, Math.Abs(point.y - p.y) - (size.y + around.y) / 2);
     }
+
+    internal bool Overlaps(Collider2D other) => Gap(other.transform.position, other.size) is var g && g.x < 0 && g.y < 0;
 }
 
 public static class Physics2D
@@ -213,13 +215,13 @@ public static class Physics2D
             body.velocity.y += gravity.y * body.gravityScale * Time.deltaTime;
             t.position += body.velocity * Time.deltaTime;
             foreach (var c in colliders.Where(c => c != box && !c.isTrigger && body.velocity.y < 0))
-                if (c.Gap(t.position, box.size) is var g && g.x < 0 && g.y < 0)
+                if (c.Overlaps(box))
                     (t.position, body.velocity.y) = (new(t.position.x, c.transform.position.y + (c.size.y + box.size.y) / 2), 0);
         }
         foreach (var a in colliders.Where(c => c.isTrigger))
             foreach (var b in colliders.Where(c => c != a && c.GetComponent<Rigidbody2D>()))
             {
-                bool touching = a.Gap(b.transform.position, b.size) is var g && g.x < 0 && g.y < 0;
+                bool touching = a.Overlaps(b);
                 if (touching != contacts.Contains((a, b)))
                 {
                     string message = touching ? "OnTriggerEnter2D" : "OnTriggerExit2D";
