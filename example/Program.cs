@@ -10,7 +10,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("1").ToArray();
     bool wait = words[0] == "wait";
-    if (words.Length is < 2 or > 3 || !wait && !Enum.IsDefined(typeof(KeyCode), words[0]) || !int.TryParse(words[1], out int frames) || frames < 1)
+    if (!wait && !Enum.IsDefined(typeof(KeyCode), words[0]) || !int.TryParse(words[1], out int frames) || frames < 1)
     {
         Console.WriteLine($"can't read \"{line}\": write KEY [FRAMES] or wait FRAMES");
         continue;

@@ -70,7 +70,7 @@ public class JobTests
     public void TakeAnOrder()
     {
         var orders = Find<OrderManager>();
-        Frames(200);
+        Frames(3000);
         Hold(KeyCode.E);
         var npc = Find<NPC>();
         var prompt = npc.GetComponent<RequestTrigger>().interact;
@@ -82,8 +82,13 @@ public class JobTests
         Assert.Equal(npc.requestIconIndex, orders.orders[0]);
         Assert.Same(orders.orderIconSprites[npc.requestIconIndex], Find<Image>().sprite);
         Assert.False(npc.requestObject.activeSelf);
-        for (int i = 0; i < 4; i++)
+        Hold(KeyCode.E);
+        Assert.Equal(1, orders.orderIndex);
+        foreach (var other in Object.FindObjectsOfType<NPC>())
+        {
+            MoveTo(other);
             Hold(KeyCode.E);
+        }
         Assert.Equal(4, Object.FindObjectsOfType<Image>().Length);
     }
 

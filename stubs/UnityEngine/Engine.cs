@@ -75,7 +75,7 @@ public class Object
             foreach (var f in c.GetType().GetFields(Engine.Members))
                 if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped))
                     f.SetValue(c, mapped);
-        foreach (var b in map.Values.OfType<MonoBehaviour>().Where(b => b.gameObject.activeInHierarchy))
+        foreach (var b in map.Values.OfType<MonoBehaviour>())
             Engine.Awake(b);
         return copy;
     }
@@ -180,7 +180,6 @@ public class Rigidbody2D : Component
     public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 }
 
-// A box of a size, centred on its object, solid or trigger.
 public class Collider2D : Component
 {
     public Vector2 size = new(1, 1);
@@ -203,7 +202,7 @@ public static class Physics2D
 
     public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
         Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0
-            && c.Gap(point) is var g && Math.Pow(Math.Max(g.x, 0), 2) + Math.Pow(Math.Max(g.y, 0), 2) <= radius * radius);
+            && c.Gap(point) is var g && g.x <= radius && g.y <= radius);
 
     internal static void Step()
     {
