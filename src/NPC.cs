@@ -32,8 +32,7 @@ public class NPC : MonoBehaviour
         requestIconIndex = Random.Range(0, 11);
         
         //gets position and assigns a sprite to the npc depending on the request
-        Vector2 pos = new Vector2(spawnX * 4, -4);
-        gameObject.transform.position = pos;
+        transform.position = new Vector2(spawnX * 4, -4);
         requestIcon.sprite = requestIcons[requestIconIndex];
 
 
