@@ -21,7 +21,8 @@ public class RequestTrigger : MonoBehaviour
         if (playerInRange)
         {
             // Both this check and AddOrder cap at four, so a fifth press does nothing.
-            if (orderManager.orderIndex < 4 && !npc.requestComplete && Input.GetKeyDown(KeyCode.E))
+            if (orderManager.orderIndex < orderManager.orders.Length && !npc.requestComplete &&
+                Input.GetKeyDown(KeyCode.E))
             {
                 // The NPC hides its request bubble on its next Update.
                 npc.requestComplete = true;
